@@ -462,7 +462,7 @@ namespace FastLineWPF_Speed
             }
         }
 
-		private void checkBox2_Click(object sender, RoutedEventArgs e)
+		private void CBMode_Click(object sender, RoutedEventArgs e)
 		{
 			this.timer1.Stop();
 			if (this.buttonStartStop.Content.ToString() == "Stop")
