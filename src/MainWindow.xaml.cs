@@ -65,7 +65,6 @@ namespace FastLineWPF_Speed
             this.tChartWPF.Panel.MarginLeft = 10;
             this.tChartWPF.Legend.Visible = false;
             this.tChartWPF.Walls.Visible = false;
-            this.tChartWPF.Legend.Visible = false;
             this.tChartWPF.Axes.Bottom.AxisPen.UseStyling = false;
             this.tChartWPF.Axes.Bottom.Grid.UseStyling = false;
             this.tChartWPF.Panel.Pen.UseStyling = false;
@@ -103,7 +102,6 @@ namespace FastLineWPF_Speed
             this.tChartWPFDirect2D.Panel.MarginLeft = 10;
             this.tChartWPFDirect2D.Legend.Visible = false;
             this.tChartWPFDirect2D.Walls.Visible = false;
-            this.tChartWPFDirect2D.Legend.Visible = false;
             this.tChartWPFDirect2D.Axes.Bottom.AxisPen.UseStyling = false;
             this.tChartWPFDirect2D.Axes.Bottom.Grid.UseStyling = false;
             this.tChartWPFDirect2D.Panel.Pen.UseStyling = false;
