@@ -40,7 +40,7 @@ namespace FastLineWPF_Speed
             this.InitializeWPFDirect2D();
             this.InitializeWPF();
 
-			this.timer1.Tick += new EventHandler(timer1_Tick);
+			this.timer1.Tick += timer1_Tick;
 			// A 5 ms interval asks for ticks as fast as the dispatcher will deliver them. Real
 			// tick spacing is bounded by how long both charts take to redraw.
 			this.timer1.Interval = new TimeSpan(0, 0, 0, 0, 5);
