@@ -261,7 +261,8 @@ namespace FastLineWPF_Speed
                 for (int i = 0; i < this.Num_Points; i++) 
                 { 
                     if (t == 0) 
-                    { fl1.XValues.Value[i] = i; 
+                    { 
+                        fl1.XValues.Value[i] = i; 
                     } 
                     value += m_rand.Next(60) - 29.5; 
                     if (value > MaxValue) 
@@ -274,7 +275,8 @@ namespace FastLineWPF_Speed
                         { 
                             value = MinValue; 
                         } 
-                    } fl1.YValues[i] = value; 
+                    } 
+                    fl1.YValues[i] = value; 
                 } 
             }
 
